@@ -1,0 +1,38 @@
+using UnityEngine;
+
+/// <summary>
+/// Scrolls the shore up like the river, wrapping from y 15 back to -7.5.
+/// </summary>
+public class Script_TranslateShore : MonoBehaviour {
+
+	private Transform river;
+	private Vector3 translate;
+    private Vector3 posisiAsal;
+
+
+	public static Vector3 speedShore;
+
+	// Use this for initialization
+	void Start () {
+		river = this.transform;
+		speedShore = new Vector3(0, Entity.speedTrnslate, 0);
+        translate = new Vector3(0, Entity.speedTrnslate, 0);
+		posisiAsal = new Vector3(0, -7.5f, 0);
+
+    }
+	
+	// Update is called once per frame
+	void Update () {
+		speedShore = new Vector3(0, Entity.speedTrnslate, 0);
+	    translate = new Vector3(0, Entity.speedTrnslate, 0);
+
+
+		if(!Entity.isHitStone) {
+  		    river.Translate(speedShore);
+        }
+		// Wrap spans 22.5 units, from 15 down to -7.5.
+		if(river.position.y >= 15) {
+			river.position = posisiAsal;
+		}
+	}
+}
