@@ -24,8 +24,11 @@ public static class Program
 			if (words[0] == "tap") Tap(argument);
 			else if (words[0] == "key" && Enum.TryParse(argument, out KeyCode key)) Key(key);
 			else if (words[0] == "wait" && float.TryParse(argument, NumberStyles.Float, CultureInfo.InvariantCulture, out float seconds)) Run((int)(seconds * 60));
-			else if (words[0] != "") { Console.WriteLine("commands: tap NAME, key LeftArrow|RightArrow|Escape, wait SECONDS"); continue; }
-			else continue;
+			else
+			{
+				if (words[0] != "") Console.WriteLine("commands: tap NAME, key LeftArrow|RightArrow|Escape, wait SECONDS");
+				continue;
+			}
 			Console.WriteLine(Screen());
 		}
 	}
