@@ -50,19 +50,24 @@ public abstract class Game : IDisposable
 		Assert.True(condition());
 	}
 
-	/// <summary>Plays from a new run until the cat dies and the score panel shows, then replays it.</summary>
-	protected static void Replay(int times, int seed = 0)
+	/// <summary>Runs until the cat dies and the score panel shows.</summary>
+	protected static void Die()
 	{
-		Play(seed);
+		RunUntil(() => Entity.MenuScoreAppear);
+		Program.Run(1);
+	}
+
+	/// <summary>From the menu or play, plays on until the cat dies and replays, the given times.</summary>
+	protected static void Replay(int times)
+	{
 		for (int i = 0; i < times; i++)
 		{
-			if (i > 0)
+			if (Shown("ButtonPlay"))
 			{
 				Program.Tap("ButtonPlay");
 				Program.Tap("ButtonInstruction");
 			}
-			RunUntil(() => Entity.MenuScoreAppear);
-			Program.Run(1);
+			Die();
 			Program.Tap("ButtonPlayScore");
 		}
 	}

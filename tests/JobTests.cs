@@ -155,8 +155,8 @@ public class JobTests : Game
 	public void ScorePanel_ShowsTheScoreLaughsAndKeepsTheBest()
 	{
 		Play(9);
-		RunUntil(() => Entity.MenuScoreAppear);
-		Program.Run(2);
+		Die();
+		Program.Run(1);
 		Assert.True(Shown("Scoring"));
 		Assert.Equal("4", Text("TextScoreHasil"));
 		Assert.Contains("sound Meow_laugh", Log());
@@ -167,6 +167,7 @@ public class JobTests : Game
 	[Fact]
 	public void PlayAgain_CountsTheReplayAndReloadsTheMenu()
 	{
+		Menu(0);
 		Replay(1);
 		Assert.Equal(1, Entity.deadCounter);
 		Assert.Equal("Scene_MainMenu", Application.loadedLevelName);
@@ -185,13 +186,10 @@ public class JobTests : Game
 	[Fact]
 	public void MoreFreeApps_ShowsOnTheSeventhReplayOpensEachBannerAndCloses()
 	{
+		Menu(0);
 		Replay(6);
 		Assert.Equal(10, GameObject.Find("ButtonMoreFreeApps").transform.position.x);
-		Program.Tap("ButtonPlay");
-		Program.Tap("ButtonInstruction");
-		RunUntil(() => Entity.MenuScoreAppear);
-		Program.Run(1);
-		Program.Tap("ButtonPlayScore");
+		Replay(1);
 		Assert.Equal(0, Entity.deadCounter);
 		Assert.Equal(new Vector3(0, 0, -10), GameObject.Find("ButtonMoreFreeApps").transform.position);
 		foreach (string banner in new[] { "Sprite_bannerEartDef", "Sprite_bannerMrTom", "Sprite_bannerPingyRush", "Sprite_bannerWeb" })
@@ -207,6 +205,7 @@ public class JobTests : Game
 	[Fact]
 	public void BackKey_ClosesAnOpenPanelElseQuits()
 	{
+		Menu(0);
 		Replay(7);
 		Program.Key(KeyCode.Escape);
 		Assert.Equal(10, GameObject.Find("ButtonMoreFreeApps").transform.position.x);
@@ -229,8 +228,7 @@ public class JobTests : Game
 	public void ShareScore_LogsInFirstThenPostsTheScoreAndKeepsTheResponse()
 	{
 		Play(0);
-		RunUntil(() => Entity.MenuScoreAppear);
-		Program.Run(1);
+		Die();
 		Script_ShareFeedFB share = Object.FindObjectsOfType<Script_ShareFeedFB>()[0];
 		FieldInfo response = typeof(Script_ShareFeedFB).GetField("lastResponse", BindingFlags.Instance | BindingFlags.NonPublic);
 		Program.Tap("ButtonShareFB");

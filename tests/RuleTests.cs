@@ -66,8 +66,7 @@ public class RuleTests : Game
 	public void HighScore_KeyMadeFirstThenReplacedWhenLowerAndKeptWhenHigher()
 	{
 		Play(9);
-		RunUntil(() => Entity.MenuScoreAppear);
-		Program.Run(1);
+		Die();
 		Assert.Equal("0", PlayerPrefs.GetString("highscore"));
 		Assert.Equal("", Text("TextHighScore"));
 		Program.Run(1);
@@ -86,8 +85,7 @@ public class RuleTests : Game
 		foreach (var (seed, message) in new[] { (9, "My Score: 4. Not Bad."), (3, "My Score: 12. Great!!"), (1, "My Score: 24. Awesome!!") })
 		{
 			Play(seed);
-			RunUntil(() => Entity.MenuScoreAppear);
-			Program.Run(1);
+			Die();
 			Program.Tap("ButtonShareFB");
 			Assert.Contains(message + " How about your score?", Log());
 		}
