@@ -14,7 +14,7 @@ public class Entity:object
 	public static bool initInstructionComponent = false;
 	public static float speedTrnslate = 0.02f;
 	public static bool isHitStone = false;
-	public static int tempInt = 0;
+	public static int timeAtHit = 0;
 	public static bool MenuScoreAppear = false;
 	public static int scoreTotal = 0;
 	public static bool isHungry = false;
@@ -63,7 +63,7 @@ public class Script_ButtonInitMain : MonoBehaviour
 			Entity.beginPlay			= false;
 			Entity.initInstructionComponent = false;
 			Entity.isHitStone			= false;
-			Entity.tempInt				= 0;
+			Entity.timeAtHit			= 0;
 			Entity.MenuScoreAppear		= false;
 			Entity.scoreTotal			= 0;
 			Screen.SetResolution(320,480,true);
@@ -250,7 +250,7 @@ public class Script_ButtonInitMain : MonoBehaviour
 					
 					
 					Entity.isHitStone	= true;
-					Entity.tempInt		= (int)Time.timeSinceLevelLoad;	
+					Entity.timeAtHit	= (int)Time.timeSinceLevelLoad;	
 					cat.animation.Stop();
 					Script_TranslateRiver.speedRiver	= new Vector3(0,0,0);
 					Script_TranslateShore.speedShore	= new Vector3(0,0,0);

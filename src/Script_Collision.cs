@@ -52,7 +52,7 @@ public class Script_Collision : MonoBehaviour {
 			
 			// Waits for the next whole second: a hit at 4.7s stores 4, so the death sprite appears
 			// at 5.0s.
-			if(Entity.tempInt + 0.025f < (int) Time.timeSinceLevelLoad && !isKecemplung)
+			if(Entity.timeAtHit + 0.025f < (int) Time.timeSinceLevelLoad && !isKecemplung)
 			{
 				isDimEnd = true;
 				// isKecemplung makes the death pick run only once per hit.
@@ -103,7 +103,7 @@ public class Script_Collision : MonoBehaviour {
 					if (collider.name == cat.name)
 					{
 						Entity.isHitStone = true;
-						Entity.tempInt = (int) Time.timeSinceLevelLoad;
+						Entity.timeAtHit = (int) Time.timeSinceLevelLoad;
 						cat.animation.Stop();
 						Script_TranslateRiver.speedRiver = new Vector3(0, 0, 0);
 						Script_TranslateShore.speedShore = new Vector3(0, 0, 0);

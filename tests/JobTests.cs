@@ -125,7 +125,7 @@ public class JobTests : Game
 		Play(0);
 		RunUntil(() => Entity.isHitStone, 10);
 		Assert.Contains("sound Meow_Hit", Log());
-		int second = Entity.tempInt;
+		int second = Entity.timeAtHit;
 		float river = Y("River");
 		Renderer cat = GameObject.Find("Sprite_cat 1").GetComponent<Renderer>();
 		string blinks = "";
