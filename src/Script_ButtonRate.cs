@@ -30,8 +30,8 @@ public class Script_ButtonRate : MonoBehaviour {
 		Ray ray = Camera.main.ScreenPointToRay(inputPosition);
 		if(Physics.Raycast(ray, out rayHit, 500))
 		{
-			string tempstr = rayHit.collider.name;
-			if(transform.name == tempstr)
+			string name = rayHit.collider.name;
+			if(transform.name == name)
 			{
 				// Press sinks it 0.1; release over it opens the store.
 				if(status == "press")

@@ -52,8 +52,8 @@ public class Script_ShareFeedFB : MonoBehaviour {
 		Ray ray = Camera.main.ScreenPointToRay(inputPosition);
 		if(Physics.Raycast(ray, out rayHit, 500))
 		{
-			string tempstr = rayHit.collider.name;
-			if(transform.name == tempstr)
+			string name = rayHit.collider.name;
+			if(transform.name == name)
 			{
 				if(status == "press")
 				{
