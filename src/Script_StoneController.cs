@@ -10,9 +10,9 @@ public class Script_StoneController : MonoBehaviour {
 	void Start () 
 	{
 		
-		foreach(GameObject asu in stone)
+		foreach(GameObject prefab in stone)
 		{
-			GameObject stoneObject = (GameObject) Instantiate(asu) as GameObject;
+			GameObject stoneObject = (GameObject) Instantiate(prefab) as GameObject;
 			
 			Destroy(stoneObject);
 		}
