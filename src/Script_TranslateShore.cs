@@ -5,7 +5,7 @@ using UnityEngine;
 /// </summary>
 public class Script_TranslateShore : MonoBehaviour {
 
-	private Transform river;
+	private Transform shore;
 	private Vector3 translate;
     private Vector3 posisiAsal;
 
@@ -14,7 +14,7 @@ public class Script_TranslateShore : MonoBehaviour {
 
 	// Use this for initialization
 	void Start () {
-		river = this.transform;
+		shore = this.transform;
 		speedShore = new Vector3(0, Entity.speedTrnslate, 0);
         translate = new Vector3(0, Entity.speedTrnslate, 0);
 		posisiAsal = new Vector3(0, -7.5f, 0);
@@ -28,11 +28,11 @@ public class Script_TranslateShore : MonoBehaviour {
 
 
 		if(!Entity.isHitStone) {
-  		    river.Translate(speedShore);
+  		    shore.Translate(speedShore);
         }
 		// Wrap spans 22.5 units, from 15 down to -7.5.
-		if(river.position.y >= 15) {
-			river.position = posisiAsal;
+		if(shore.position.y >= 15) {
+			shore.position = posisiAsal;
 		}
 	}
 }
