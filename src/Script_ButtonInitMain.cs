@@ -294,7 +294,7 @@ public class Script_ButtonInitMain : MonoBehaviour
 				// The high score is stored as a string and must parse as an int.
 				if(int.Parse(PlayerPrefs.GetString("highscore"))>=Entity.scoreTotal){
 					PlayerPrefs.SetString("highscore", PlayerPrefs.GetString("highscore"));
-					textHighScore.text				= PlayerPrefs.GetString("highscore").ToString();
+					textHighScore.text				= PlayerPrefs.GetString("highscore");
 				}else{
 					PlayerPrefs.SetString("highscore" ,Entity.scoreTotal.ToString());
 					textHighScore.text				= Entity.scoreTotal.ToString();

@@ -12,7 +12,7 @@ public class Script_StoneController : MonoBehaviour {
 		
 		foreach(GameObject prefab in stone)
 		{
-			GameObject stoneObject = (GameObject) Instantiate(prefab) as GameObject;
+			GameObject stoneObject = (GameObject) Instantiate(prefab);
 			
 			Destroy(stoneObject);
 		}
@@ -38,7 +38,7 @@ public class Script_StoneController : MonoBehaviour {
 				{
 					if(!Entity.initInstructionComponent)
 					{
-						GameObject stoneObject = (GameObject) Instantiate(stone[Random.Range(0, stone.Length)]) as GameObject;
+						Instantiate(stone[Random.Range(0, stone.Length)]);
 						instant = false;
 					}
 				}
@@ -51,7 +51,7 @@ public class Script_StoneController : MonoBehaviour {
 		
 		if(Script_StoneGenerator.instant)
 		{
-			GameObject stoneObject = (GameObject) Instantiate(stone[Random.Range(0, stone.Length)]) as GameObject;
+			Instantiate(stone[Random.Range(0, stone.Length)]);
 			Script_StoneGenerator.instant = false;
 		}
 	}
