@@ -4,7 +4,7 @@ using UnityEngine;
 /// Static flags shared by all button scripts, so they survive scene reloads.
 /// Script_ButtonInitMain.Start resets most of them, but not isHungry, fishCatched or deadCounter.
 /// </summary>
-public class Entity:object
+public class Entity
 {
 	public static bool MenuAppear = false;
 	public static bool InstructionAppear = false;

@@ -89,26 +89,26 @@ public class Script_ShareFeedFB : MonoBehaviour {
         if (Entity.scoreTotal == 0)
         {
             FeedLinkName = string.Format(
-                ("My Score: {0}. Oh no. Zero??"),
-                (Entity.scoreTotal));
+                "My Score: {0}. Oh no. Zero??",
+                Entity.scoreTotal);
         }
         else if (Entity.scoreTotal > 0 && Entity.scoreTotal < 10)
         {
             FeedLinkName = string.Format(
-                ("My Score: {0}. Not Bad. How about your score?"),
-                (Entity.scoreTotal));
+                "My Score: {0}. Not Bad. How about your score?",
+                Entity.scoreTotal);
         }
         else if (Entity.scoreTotal >= 10 && Entity.scoreTotal < 20)
         {
             FeedLinkName = string.Format(
-                ("My Score: {0}. Great!! How about your score?"),
-                (Entity.scoreTotal));
+                "My Score: {0}. Great!! How about your score?",
+                Entity.scoreTotal);
         }
         else if (Entity.scoreTotal >= 20)
         {
             FeedLinkName = string.Format(
-                ("My Score: {0}. Awesome!! How about your score?"),
-                (Entity.scoreTotal));
+                "My Score: {0}. Awesome!! How about your score?",
+                Entity.scoreTotal);
         }
         FB.Feed(
             toId: this.FeedToId,
